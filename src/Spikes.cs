@@ -24,14 +24,14 @@ public class Spikes : MonoBehaviour {
 	{
 		if (other.gameObject.tag == "Ground")
         {
-			Respawn();
+			transform.position = spawn;
 			Debug.Log("Ground hit");
         }
 	}
 	
 	public void Die ()
 	{
-		Respawn();
+		transform.position = spawn;
 	}
 	
 	/// <summary>
