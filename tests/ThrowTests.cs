@@ -44,8 +44,11 @@ public class ThrowTests : Scene
 		Host.Prefab(wrong);
 		thrower.projectile = wrong;
 		Host.Step(250);
+		var log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
 		Host.Click(new Vector3(680, 300));
 		Host.Step();
+		Assert.Contains("Not Right Prefab", log.ToString());
 		Assert.Empty(All<SpriteRenderer>());
 	}
 

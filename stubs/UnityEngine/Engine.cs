@@ -97,7 +97,7 @@ namespace UnityEngine
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, long frame, decimal at)> routines = new();
 		internal static decimal clock, levelClock;
 		internal static bool click;
-		static string button;
+		internal static string button;
 		static long frame;
 
 		/// <summary>What the last OnGUI pass drew: GUILayout labels and buttons, and GUI textures with their tint.</summary>
@@ -122,7 +122,7 @@ namespace UnityEngine
 			sceneLoaded = null;
 		}
 
-		/// <summary>Holds a key down from the next frame on, or lets it go.</summary>
+		/// <summary>Holds a key down until it is let go (GetKeyDown is true in its first frame), or lets it go.</summary>
 		public static void Hold(KeyCode key, bool hold = true)
 		{
 			if (!hold) held.Remove(key);
@@ -207,7 +207,6 @@ namespace UnityEngine
 			scene.Remove(go);
 		}
 
-		internal static bool ButtonClicked(string text) => text == button;
 		internal static string[] Settings(string file) => File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", file));
 	}
 }

@@ -67,7 +67,7 @@ namespace UnityEngine
 		public static bool Button(string text)
 		{
 			Host.drawn.Add(text);
-			return Host.ButtonClicked(text);
+			return text == Host.button;
 		}
 	}
 }
