@@ -27,7 +27,7 @@ public class BasicInventory : MonoBehaviour {
 		TimeSinceLoad = Time.timeSinceLevelLoad;
 		// Cooldown is the level time after which a click may fire again; a click at 3 s with
 		// FireRate 5 ignores clicks until 8 s.
-		if(Input.GetMouseButtonDown(0) && Cooldown<TimeSinceLoad)
+		if(Input.GetMouseButtonDown(0) && Cooldown<TimeSinceLoad && inventoryArray[0] > 0)
 		{
 			Cooldown = TimeSinceLoad+FireRate;
 			GameObject Projectile = Instantiate (projectile, transform.position + offset, Quaternion.identity) as GameObject;
@@ -42,6 +42,7 @@ public class BasicInventory : MonoBehaviour {
 				
 				
 			}
+			inventoryArray[0] -= 1;
 		}
 		
 		

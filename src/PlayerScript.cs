@@ -169,7 +169,7 @@ public class PlayerScript : MonoBehaviour
 		staminaBarLength = (85) * (curStamina / (float)maxStamina);
 		
 		
-		if(cows = true)
+		if(cows == true)
 		{
 		curStamina -= Time.deltaTime;
 		}

@@ -40,13 +40,13 @@ public class enemyBehaviour : MonoBehaviour {
 		
 		
 		if(!end){//increment
-			patrolPoint += 1;
+			patrolPoint = Mathf.Min(patrolPoint + 1, patrolPoints.Length - 1);
 			if(patrolPoint >= patrolPoints.Length -1){
 				end = true;	
 			}
 		}
 		else {
-			patrolPoint -= 1;
+			patrolPoint = Mathf.Max(patrolPoint - 1, 0);
 			if(patrolPoint <= 0){
 				end = false;
 			}

@@ -55,6 +55,7 @@ public class ThrowTests : Scene
 	[Fact]
 	public void J18_InventoryClickSpawnsAtTheOffsetOncePerFireRate()
 	{
+		BasicInventory.inventoryArray[0] = 2;
 		BasicInventory inventory = Make("Player", 2, 0, typeof(BasicInventory)).GetComponent<BasicInventory>();
 		inventory.projectile = Stone();
 		inventory.offset = new Vector3(0, 1);
@@ -70,6 +71,11 @@ public class ThrowTests : Scene
 		Host.Click(default);
 		Host.Step();
 		Assert.Equal(2, All<projectileBehaviour>().Length);
+		// Each throw takes one item from slot 0; with none left a click throws nothing.
+		Host.Step(250);
+		Host.Click(default);
+		Host.Step();
+		Assert.Equal((2, 0), (All<projectileBehaviour>().Length, BasicInventory.inventoryArray[0]));
 	}
 
 	[Fact]
@@ -132,6 +138,11 @@ public class ThrowTests : Scene
 		Assert.True(guard.search);
 		Host.Step(10);
 		Assert.False(guard.SpottedProjectile || guard.search);
+
+		// A guard with a single patrol point stays there.
+		enemyBehaviour lone = Guard(5, 5, 5, 6);
+		Host.Step(20);
+		Assert.Equal((0, 6f), (lone.patrolPoint, lone.transform.position.x));
 	}
 
 	[Fact]

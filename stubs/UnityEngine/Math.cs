@@ -63,5 +63,7 @@ namespace UnityEngine
 	{
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Sin(float f) => (float)Math.Sin(f);
+		public static int Min(int a, int b) => Math.Min(a, b);
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 }
