@@ -4,7 +4,7 @@ public class Player : MonoBehaviour
 {
     public float moveSpeed = 10;
     public float jumpSpeed = 10;
-	public bool cows;
+	public bool climbing;
 	public Rigidbody2D rb;
 	public Transform Spawnpoint;
 	public bool ventilation;
@@ -14,7 +14,7 @@ public class Player : MonoBehaviour
 	
  	void Start()
 	{
-		cows = false;
+		climbing = false;
 		rb = GetComponent<Rigidbody2D>();
 		ventilation = false;
 		spawn = transform.position;
@@ -41,8 +41,8 @@ public class Player : MonoBehaviour
 		{ 
         	transform.Translate(new Vector2 (0,1) * moveSpeed * Time.deltaTime);
 		}
-		// Moving down with S works only while cows is set by wall contact.
-		if(cows == true)		
+		// Moving down with S works only while climbing is set by wall contact.
+		if(climbing == true)		
 		{
 			if (Input.GetKey(KeyCode.S))
 			{
@@ -69,7 +69,7 @@ public class Player : MonoBehaviour
 	{
 		if(col.gameObject.name == "Wall")
 		{
-			cows = true;
+			climbing = true;
 		}
 		else
 		{
@@ -80,7 +80,7 @@ public class Player : MonoBehaviour
 	{
 		if(col.tag == "wall")
 		{
-			cows = true;
+			climbing = true;
 			rb.isKinematic = false;
 		}
 		// Q has to register on a frame when this trigger callback also runs.
@@ -100,7 +100,7 @@ public class Player : MonoBehaviour
 	{
 		if(col.tag == "wall")
 		{
-			cows = false;
+			climbing = false;
 			rb.isKinematic = false;
 		}
 		
@@ -115,7 +115,7 @@ public class Player : MonoBehaviour
 		
 			if(other.gameObject.tag == "Solidwall")
 		{
-			cows = true;
+			climbing = true;
 			
 		}
 	}

@@ -6,7 +6,7 @@ public class PlayerScript : MonoBehaviour
     public float jumpSpeed = 10;
 	public float maxStamina = 100;
 	public float curStamina = 100;
-	public bool cows;
+	public bool climbing;
 	public Rigidbody2D rb;
 	public Transform Spawnpoint;
 	public bool ventilation;
@@ -18,7 +18,7 @@ public class PlayerScript : MonoBehaviour
 	
  	void Start()
 	{
-		cows = false;
+		climbing = false;
 		rb = GetComponent<Rigidbody2D>();
 		ventilation = false;
 		staminaBarLength = 85;
@@ -47,9 +47,9 @@ public class PlayerScript : MonoBehaviour
 		{ 
         	transform.Translate(new Vector2 (0,1) * moveSpeed * Time.deltaTime);
 		}
-		if(cows == true)		
+		if(climbing == true)		
 		{
-			// Stamina is spent on every physics step while cows is set.
+			// Stamina is spent on every physics step while climbing is set.
 			AdjustCurrentStamina(-1);
 			if (Input.GetKey(KeyCode.S))
 			{
@@ -76,13 +76,13 @@ public class PlayerScript : MonoBehaviour
 		// climbing and kinematic mode.
 		if(col.gameObject.name == "Wall" && Input.GetKeyDown(KeyCode.Q))
 		{
-			cows = true;
+			climbing = true;
 			AdjustCurrentStamina(-1);
 	
 		}
 		else
 		{
-			cows = false;
+			climbing = false;
 			rb.isKinematic = false;
 		}
 		
@@ -91,7 +91,7 @@ public class PlayerScript : MonoBehaviour
 	{
 		if(col.tag == "wall")
 		{
-			cows = true;
+			climbing = true;
 			rb.isKinematic = false;
 		}
 		if(col.tag == "entervents" && Input.GetKeyDown(KeyCode.Q))
@@ -110,7 +110,7 @@ public class PlayerScript : MonoBehaviour
 	{
 		if(col.tag == "wall")
 		{
-			cows = false;
+			climbing = false;
 			rb.isKinematic = false;
 		}
 		
@@ -169,7 +169,7 @@ public class PlayerScript : MonoBehaviour
 		staminaBarLength = (85) * (curStamina / (float)maxStamina);
 		
 		
-		if(cows == true)
+		if(climbing == true)
 		{
 		curStamina -= Time.deltaTime;
 		}

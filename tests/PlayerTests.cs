@@ -85,10 +85,10 @@ public class PlayerTests : Scene
 		// Q on a contact with the object named "Wall" climbs; any other contact stops it.
 		Host.Press(KeyCode.Q);
 		player.SendMessage("OnCollisionStay2D", new Collision2D(new GameObject("Wall")));
-		Assert.True(climber.cows);
+		Assert.True(climber.climbing);
 		Host.Step();
 		player.SendMessage("OnCollisionStay2D", new Collision2D(new GameObject("Wall")));
-		Assert.False(climber.cows);
+		Assert.False(climber.climbing);
 	}
 
 	[Fact]
