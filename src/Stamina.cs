@@ -6,7 +6,7 @@ public class Stamina : MonoBehaviour
 	private float staminaBarLength;
     public float maxStamina = 10;
 	public float curStamina = 10;
-	public bool stamina;
+	public bool climbing;
 	public Rigidbody2D rb;
 	public bool nostamina;
 	private Rect staminaRect;
@@ -15,7 +15,7 @@ public class Stamina : MonoBehaviour
  	void Start()
 	{
 		staminaBarLength = 85;
-		stamina = false;
+		climbing = false;
 		nostamina = false;
 		rb = GetComponent<Rigidbody2D>();
 		
@@ -30,7 +30,7 @@ public class Stamina : MonoBehaviour
 	{
 		// Stamina regenerates at 5 per second while off the wall; from 0 to a max of 10 takes 2
 		// seconds.
-		if(stamina == false)
+		if(climbing == false)
 		curStamina += 5 * Time.deltaTime;
   
 		staminaBarLength = (85) * (curStamina / (float)maxStamina);
@@ -51,7 +51,7 @@ public class Stamina : MonoBehaviour
 	{
 		if(col.gameObject.name == "Wall")
 		{
-			stamina = true;
+			climbing = true;
 		}
 	}
 	
@@ -59,7 +59,7 @@ public class Stamina : MonoBehaviour
 	{
 		if(col.tag == "wall")
 		{
-			stamina = true;
+			climbing = true;
 			AdjustCurrentStamina(-1);
 			
 		}
@@ -69,13 +69,13 @@ public class Stamina : MonoBehaviour
 	{
 		if(col.tag == "wall")
 		{
-			stamina = false;
+			climbing = false;
 			nostamina = false;
 		}
 		
 		if(col.tag == "Ground")
 		{
-			stamina = false;
+			climbing = false;
 		}
 	}
 	
@@ -101,7 +101,7 @@ public class Stamina : MonoBehaviour
 		
 		staminaBarLength = (85) * (curStamina / (float)maxStamina);
 		
-		if(stamina==true)
+		if(climbing==true)
 		{
 		curStamina -= Time.deltaTime;
 		}
