@@ -30,8 +30,7 @@ public class BasicInventory : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0) && Cooldown<TimeSinceLoad && inventoryArray[0] > 0)
 		{
 			Cooldown = TimeSinceLoad+FireRate;
-			GameObject Projectile = Instantiate (projectile, transform.position + offset, Quaternion.identity) as GameObject;
-			projectileBehaviour pb = Projectile.GetComponent <projectileBehaviour>();
+			Instantiate (projectile, transform.position + offset, Quaternion.identity);
 			
 			if (inventoryArray[0] > 0 && !projectileShootCooldown) {
 				

@@ -166,7 +166,7 @@ public class PlayerScript : MonoBehaviour
         	 maxStamina = 1;
       
 		// The bar is 85 scaled by the stamina fraction: 50 of 100 gives 42.5.
-		staminaBarLength = (85) * (curStamina / (float)maxStamina);
+		staminaBarLength = 85 * (curStamina / maxStamina);
 		
 		
 		if(climbing == true)

@@ -19,7 +19,7 @@ public class Stamina : MonoBehaviour
 		nostamina = false;
 		rb = GetComponent<Rigidbody2D>();
 		
-		staminaRect = new Rect(Screen.width / 15, (Screen.height * 1) / 10, Screen.width / 3, Screen.height / 50);
+		staminaRect = new Rect(Screen.width / 15, Screen.height / 10, Screen.width / 3, Screen.height / 50);
 		
 		staminaTexture = new Texture2D(1, 1);
 		staminaTexture.SetPixel(0, 0, Color.white);
@@ -33,7 +33,7 @@ public class Stamina : MonoBehaviour
 		if(climbing == false)
 		curStamina += 5 * Time.deltaTime;
   
-		staminaBarLength = (85) * (curStamina / (float)maxStamina);
+		staminaBarLength = 85 * (curStamina / maxStamina);
 	 
 		// The clamp after regeneration keeps stamina within 0 and maxStamina.
 		curStamina = Mathf.Clamp (curStamina, 0, maxStamina);
@@ -97,9 +97,9 @@ public class Stamina : MonoBehaviour
 	/// </summary>
 	void AdjustCurrentStamina(float adj)
 	{	
-		curStamina += adj * Time.deltaTime;;
+		curStamina += adj * Time.deltaTime;
 		
-		staminaBarLength = (85) * (curStamina / (float)maxStamina);
+		staminaBarLength = 85 * (curStamina / maxStamina);
 		
 		if(climbing==true)
 		{
