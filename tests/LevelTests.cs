@@ -4,7 +4,7 @@ using Xunit;
 public class LevelTests : Scene
 {
 	[Fact]
-	public void J13_CheckpointMovesTheSpawnAndRespawnUsesIt()
+	public void CheckpointMovesTheSpawnAndRespawnUsesIt()
 	{
 		Transform spawn = new GameObject("SpawnPoint").transform;
 		GameObject checkpoint = Make("Checkpoint", 5, 2, typeof(BoxCollider2D), typeof(AudioSource), typeof(Checkoint));
@@ -26,7 +26,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void J14_CheckpointSoundPlaysOnEnterAndGoesOnExit()
+	public void CheckpointSoundPlaysOnEnterAndGoesOnExit()
 	{
 		GameObject sound = Make("Sound", 0, 0, typeof(AudioSource), typeof(Checkpointaudio));
 		sound.SendMessage("OnTriggerEnter2D", Box("Player"));
@@ -37,7 +37,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void J15_FlagShowsSprite1UntilThePlayerTouchesIt()
+	public void FlagShowsSprite1UntilThePlayerTouchesIt()
 	{
 		Sprite first = new Sprite(), second = new Sprite(), preset = new Sprite();
 		GameObject flag = Make("Flag", 0, 0, typeof(SpriteRenderer), typeof(Chechkpointflag));
@@ -55,7 +55,7 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void J16_SpikeGoesBackEveryTwoSecondsAndOnDieOrGround()
+	public void SpikeGoesBackEveryTwoSecondsAndOnDieOrGround()
 	{
 		GameObject spike = Make("Spike", 0, 5, typeof(Spikes));
 		Host.Step();

@@ -12,7 +12,7 @@ public class MenuTests : Scene
 	[InlineData(typeof(NewScene5), 4)]
 	[InlineData(typeof(NewScene6), 5)]
 	[InlineData(typeof(NewScene7), 0)]
-	public void J1_HoldingReturnFadesIntoTheNamedScene(Type screen, int scene)
+	public void HoldingReturnFadesIntoTheNamedScene(Type screen, int scene)
 	{
 		Make("Title", 0, 0, screen);
 		Host.Hold(KeyCode.Return);
@@ -23,7 +23,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J2_MenuButtonFadesIntoTheScene()
+	public void MenuButtonFadesIntoTheScene()
 	{
 		Make("Menu", 0, 0, typeof(ChangeTheScene)).GetComponent<ChangeTheScene>().ChangeToScene("Envy");
 		Host.Step(110);
@@ -31,14 +31,14 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J3_QuitButtonQuits()
+	public void QuitButtonQuits()
 	{
 		Make("Menu", 0, 0, typeof(QuitTheGame)).GetComponent<QuitTheGame>().ChangeTheScene("Quit");
 		Assert.True(Host.quit);
 	}
 
 	[Fact]
-	public void J4_FadeOutLoadFadeInThenGone()
+	public void FadeOutLoadFadeInThenGone()
 	{
 		AutoFade.LoadLevel("Pride", 1, 1, Color.black);
 		AutoFade.LoadLevel("Envy", 1, 1, Color.black);
@@ -62,7 +62,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J5_LevelExitLoadsTheNextScene()
+	public void LevelExitLoadsTheNextScene()
 	{
 		Application.LoadLevel(2);
 		Make("Exit", 0, 0, typeof(LoadLevels)).SendMessage("OnCollisionEnter2D", new Collision2D(Player()));
@@ -71,7 +71,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J6_PauseMenuResumesQuitsAndRestarts()
+	public void PauseMenuResumesQuitsAndRestarts()
 	{
 		Application.LoadLevel("level 6");
 		Make("Pause", 0, 0, typeof(PauseScreen));

@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : Scene
 {
 	[Fact]
-	public void J7_WalkingAndClimbingDown()
+	public void WalkingAndClimbingDown()
 	{
 		Transform player = Player(typeof(Player)).transform;
 		Host.Hold(KeyCode.D);
@@ -32,7 +32,7 @@ public class PlayerTests : Scene
 	[Theory]
 	[InlineData(typeof(Player), "Ventilation")]
 	[InlineData(typeof(PlayerScript), "PlayerVent")]
-	public void J8_QInsideVentsSwitchesLayerAndCamera(Type script, string ventLayer)
+	public void QInsideVentsSwitchesLayerAndCamera(Type script, string ventLayer)
 	{
 		GameObject player = Player(script);
 		Collider2D enter = Box("entervents"), exit = Box("exitvents");
@@ -53,7 +53,7 @@ public class PlayerTests : Scene
 	[InlineData(typeof(Player), "dead", false)]
 	[InlineData(typeof(PlayerScript), "deadly", true)]
 	[InlineData(typeof(PlayerScript), "deadly", false)]
-	public void J9_DeathReloadsTheLevel(Type script, string killer, bool trigger)
+	public void DeathReloadsTheLevel(Type script, string killer, bool trigger)
 	{
 		Application.LoadLevel(3);
 		GameObject player = Player(script);
@@ -66,7 +66,7 @@ public class PlayerTests : Scene
 	}
 
 	[Fact]
-	public void J10_ClimbingSpendsStamina()
+	public void ClimbingSpendsStamina()
 	{
 		GameObject player = Player(typeof(PlayerScript));
 		PlayerScript climber = player.GetComponent<PlayerScript>();
@@ -92,7 +92,7 @@ public class PlayerTests : Scene
 	}
 
 	[Fact]
-	public void J11_StaminaDrainsOnTheWallAndComesBack()
+	public void StaminaDrainsOnTheWallAndComesBack()
 	{
 		GameObject player = Player(typeof(Stamina));
 		Stamina stamina = player.GetComponent<Stamina>();
@@ -127,7 +127,7 @@ public class PlayerTests : Scene
 	}
 
 	[Fact]
-	public void J12_ControllerRunsJumpsFromGroundAndRespawns()
+	public void ControllerRunsJumpsFromGroundAndRespawns()
 	{
 		GameObject player = Player(typeof(Player), typeof(projectileShoot), typeof(playerController));
 		playerController controller = player.GetComponent<playerController>();

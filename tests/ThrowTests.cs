@@ -16,7 +16,7 @@ public class ThrowTests : Scene
 	}
 
 	[Fact]
-	public void J17_ClickThrowsTowardTheCursorOncePerFireRate()
+	public void ClickThrowsTowardTheCursorOncePerFireRate()
 	{
 		GameObject player = Player(typeof(Player), typeof(projectileShoot));
 		projectileShoot thrower = player.GetComponent<projectileShoot>();
@@ -53,7 +53,7 @@ public class ThrowTests : Scene
 	}
 
 	[Fact]
-	public void J18_InventoryClickSpawnsAtTheOffsetOncePerFireRate()
+	public void InventoryClickSpawnsAtTheOffsetOncePerFireRate()
 	{
 		BasicInventory.inventoryArray[0] = 2;
 		BasicInventory inventory = Make("Player", 2, 0, typeof(BasicInventory)).GetComponent<BasicInventory>();
@@ -79,7 +79,7 @@ public class ThrowTests : Scene
 	}
 
 	[Fact]
-	public void J19_LandingAlertsGuardsInReachAndLeavesASplash()
+	public void LandingAlertsGuardsInReachAndLeavesASplash()
 	{
 		GameObject prefab = Stone();
 		prefab.GetComponent<projectileBehaviour>().force = new Vector2(2, 1);
@@ -108,7 +108,7 @@ public class ThrowTests : Scene
 	}
 
 	[Fact]
-	public void J20_GuardPatrolsAndSearchesWhereTheNoiseWas()
+	public void GuardPatrolsAndSearchesWhereTheNoiseWas()
 	{
 		enemyBehaviour guard = Guard(0, 0, 5, 0, 1, 2, 3);
 		var visited = new System.Collections.Generic.List<int>();
@@ -146,7 +146,7 @@ public class ThrowTests : Scene
 	}
 
 	[Fact]
-	public void J21_TimeStampIsFiveSecondsAfterTheFirstFrame()
+	public void TimeStampIsFiveSecondsAfterTheFirstFrame()
 	{
 		Host.Step(10);
 		timeStamp stamp = Make("Stamp", 0, 0, typeof(timeStamp)).GetComponent<timeStamp>();
